@@ -1,0 +1,5 @@
+[System.Serializable]
+public class HomeListEntity
+{
+    public HomeOrderEntity[] homeList;
+}

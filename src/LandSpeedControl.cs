@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LandSpeedControl : MonoBehaviour
+{
+
+    public int position = -1;
+}

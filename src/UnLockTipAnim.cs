@@ -1,0 +1,11 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class UnLockTipAnim : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+}
