@@ -1,4 +1,4 @@
-using GameListenerHelper;
+using static GameListenerHelper;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -268,7 +268,7 @@ public class UnityToAndroid : MonoBehaviour, IAddCardListener
         }
         else
         {
-            MemoryCString.showAsToast("视频次数已用完，明天再来吧~", null);
+            GameObject.FindGameObjectWithTag("toast").GetComponent<ToastManager>().CreatToast("视频次数已用完，明天再来吧~");
         }
     }
 

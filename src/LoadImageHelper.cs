@@ -1,0 +1,21 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 加载网络图片
+/// </summary>
+public class LoadImageHelper : MonoBehaviour
+{
+    public void LoadImage(RawImage image, string url)
+    {
+        StartCoroutine(loadImage(image, url));
+    }
+
+    IEnumerator loadImage(RawImage image, string url)
+    {
+        WWW www = new WWW(url);
+        yield return www;
+        image.texture = www.texture;
+    }
+}

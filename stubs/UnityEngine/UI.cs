@@ -1,0 +1,82 @@
+// Stand-in for Unity's UI (UnityEngine.UI): the components that the game's scripts set. Nothing is
+// drawn; texts, pictures and fills print a line when they change.
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+    }
+
+    public class Text : Graphic
+    {
+        private string current;
+
+        public string text
+        {
+            get => current;
+            set => Host.change(this, "text", ref current, value);
+        }
+    }
+
+    public class Image : Graphic
+    {
+        private Sprite shown;
+        private Sprite overridden;
+        private float fill = 1;
+
+        public Sprite sprite
+        {
+            get => shown;
+            set => Host.change(this, "sprite", ref shown, value);
+        }
+
+        public Sprite overrideSprite
+        {
+            get => overridden ?? shown;
+            set => Host.change(this, "overrideSprite", ref overridden, value);
+        }
+
+        public float fillAmount
+        {
+            get => fill;
+            set => Host.change(this, "fillAmount", ref fill, value);
+        }
+
+        public void SetNativeSize() { }
+    }
+
+    public class RawImage : Graphic
+    {
+        private Texture current;
+
+        public Texture texture
+        {
+            get => current;
+            set => Host.change(this, "texture", ref current, value);
+        }
+    }
+
+    public class Toggle : Behaviour
+    {
+        public bool isOn { get; set; }
+    }
+
+    public class Button : Behaviour { }
+
+    public class CanvasScaler : Behaviour
+    {
+        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
+
+        public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
+
+        public ScaleMode uiScaleMode;
+        public Vector2 referenceResolution;
+        public ScreenMatchMode screenMatchMode;
+        public float matchWidthOrHeight;
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : MonoBehaviour { }
+}
