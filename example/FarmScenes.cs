@@ -208,6 +208,10 @@ public static class FarmScenes
 
         fill(obj("XiaoMan").AddComponent<PlayGIF>());
         obj("WindMill").AddComponent<WindMillAnim>();
+        foreach (Type picker in new[] { typeof(seed), typeof(RipeFruit), typeof(Float_codeControl), typeof(land_item_type), typeof(float_code), typeof(WareHouseItem) })
+        {
+            fill(obj(picker.Name).AddComponent(picker));
+        }
     }
 
     private static void buildDialog()

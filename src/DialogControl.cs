@@ -509,6 +509,7 @@ public class DialogControl : MonoBehaviour, GameListenerHelper.IDialogListener
     /// amount then shows as "0元".
     /// </summary>
     public void showOrderReceiveDialog(int money) {
+        tempOrderLevel = LandListDataControl.GetIns().getOrderLevel;
         if (money != -1)
         {
             GameObject.Find("Music_Background").GetComponent<MusicPlayerControl>().playgetRewardAudio();

@@ -336,6 +336,9 @@ public class FarmControl : MonoBehaviour,GameListenerHelper.IFarmListener {
         case 2:
           getLandList();
           break;
+        case 3:
+          transform.BroadcastMessage("showGetGoods", bean, SendMessageOptions.DontRequireReceiver);
+          break;
       }
        // 解锁获得 更新 列表
     }
@@ -354,6 +357,7 @@ public class FarmControl : MonoBehaviour,GameListenerHelper.IFarmListener {
       //看视频
     }else if (bean.status == 1) {
       Debug.Log("解锁 正常" );
+      transform.BroadcastMessage("showLandWater", bean.id, SendMessageOptions.DontRequireReceiver);
     }
   }
 

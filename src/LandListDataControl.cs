@@ -18,6 +18,7 @@ public class LandListDataControl
     private float mTimeRate;
     private int mStopWormNum;
     private int mCurrentWormNum;
+    private int orderLevel;
     private static LandListDataControl instance;
 
     public static LandListDataControl GetIns()
@@ -56,6 +57,7 @@ public class LandListDataControl
             this.mTimeRate = manageBean.timeRate;
             this.mStopWormNum = manageBean.stopConfigNum;
             this.mCurrentWormNum = manageBean.currentWormNum;
+            this.orderLevel = manageBean.orderLevel;
 
             if (manageBean.xiaoManPath != null)
             {
@@ -137,6 +139,11 @@ public class LandListDataControl
     public float getTimeRate
     {
         get { return mTimeRate; }
+    }
+
+    public int getOrderLevel
+    {
+        get { return orderLevel; }
     }
 
     public bool isCreatWorm(int position)

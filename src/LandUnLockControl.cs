@@ -43,7 +43,10 @@ public class LandUnLockControl : MonoBehaviour
 
     void coinChange(int num)
     {
-        ///金币数量变化时相应
+        ///金币数量变化时相应 金币不足时价格显示红色
+        int price = mLandData.getMyLandEntity.unlockPrice;
+        unLockPriceTv.text = price.ToString();
+        unLockPriceTv.color = num < price ? Color.red : Color.white;
     }
 
     /// <summary>

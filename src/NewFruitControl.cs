@@ -79,7 +79,7 @@ public class NewFruitControl : MonoBehaviour
         GameObject.Find("Form_land").GetComponent<FarmControl>().getLandList();
 
     }
-    public void DdateError() {
+    public void updateError() {
         Debug.Log("更新土地失败");
     }
 
@@ -412,6 +412,12 @@ public class NewFruitControl : MonoBehaviour
         if(tempLandStatus == 2) { //只有生长状态下
             setFloatCode(1, fruit_id, 4);
         }
+    }
+
+    //云朵加速
+    public void showCloudSpeedFlyTime()
+    {
+        showClockTime(2);
     }
 
     public void showClockTime(int type)

@@ -88,6 +88,7 @@ public class RedPackControl : MonoBehaviour, IRedPackListener {
             onRedPackListResult(redPackList.redPackList);
             Debug.Log("onClickRedPack ERROR" + e.Message);
         }
+        redpackListObj.SetActive(true);
     }
     public void onRedPackListResult(LandEntity[] redPackList) {
         redPack = redPackList;
