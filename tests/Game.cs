@@ -23,11 +23,7 @@ public static class Game
     /// </summary>
     public static void start(Action<JsonObject> edit = null, bool activity = true)
     {
-        Host.reset();
-        foreach (Type type in typeof(FarmControl).Assembly.GetTypes())
-        {
-            type.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, null);
-        }
+        reset();
         var data = new JsonObject();
         foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
         {
@@ -39,10 +35,22 @@ public static class Game
         {
             write(file.Key, file.Value.ToJsonString());
         }
-        output = new StringWriter();
-        Console.SetOut(output);
         FarmScenes.start(activity ? new MainActivity(folder) : null);
         run(1);
+    }
+
+    /// <summary>
+    /// A new start of the player: no objects, settings or game singletons.
+    /// </summary>
+    public static void reset()
+    {
+        Host.reset();
+        foreach (Type type in typeof(FarmControl).Assembly.GetTypes())
+        {
+            type.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, null);
+        }
+        output = new StringWriter();
+        Console.SetOut(output);
     }
 
     public static JsonNode land(JsonObject data, int index) => data["getListLandNew"]["landList"][index];
