@@ -25,8 +25,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => values[key] = value;
 
-        public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-
         public static void SetString(string key, string value) => values[key] = value;
 
         public static bool HasKey(string key) => values.ContainsKey(key);
@@ -36,13 +34,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random random = new System.Random();
-
-        public static void InitState(int seed) => random = new System.Random(seed);
+        private static readonly System.Random random = new System.Random();
 
         public static int Range(int minInclusive, int maxExclusive) => minInclusive >= maxExclusive ? minInclusive : random.Next(minInclusive, maxExclusive);
-
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
     }
 
     public static class Screen
@@ -71,8 +65,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
 
         public static float time { get; internal set; }
-
-        public static float timeScale { get; set; } = 1;
     }
 
     public static class JsonUtility
@@ -113,8 +105,6 @@ namespace UnityEngine
         }
 
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-
-        public override string ToString() => "(" + x + ", " + y + ")";
     }
 
     public struct Vector3
@@ -141,8 +131,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
-
-        public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
     }
 
     /// <summary>
@@ -175,8 +163,6 @@ namespace UnityEngine
         public static Color white => new Color(1, 1, 1);
 
         public static Color red => new Color(1, 0, 0);
-
-        public override string ToString() => "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
     }
 
     public struct Rect

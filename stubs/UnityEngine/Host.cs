@@ -368,7 +368,7 @@ namespace UnityEngine
         {
             foreach (Coroutine co in coroutines.Where(which).ToList())
             {
-                co.stopped = co.done = true;
+                co.stopped = true;
             }
         }
 
@@ -377,7 +377,6 @@ namespace UnityEngine
             WaitForSeconds w => Time.time >= co.waitStart + w.seconds - Epsilon,
             AsyncOperation a => a.isDone,
             CustomYieldInstruction c => !c.keepWaiting,
-            Coroutine c => c.done,
             _ => frameCount > co.waitFrame,
         };
 
@@ -395,7 +394,6 @@ namespace UnityEngine
             }
             if (!more || co.stopped)
             {
-                co.done = true;
                 coroutines.Remove(co);
                 return;
             }

@@ -25,9 +25,9 @@ namespace UnityEngine
 
         public override bool Equals(object other) => ReferenceEquals(this, other);
 
-        public override string ToString() => name;
+        public override int GetHashCode() => base.GetHashCode();
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, Vector3.zero, Quaternion.identity);
+        public override string ToString() => name;
 
         /// <summary>
         /// A deep copy of the object and its children; references into the original point into the copy.
@@ -65,10 +65,6 @@ namespace UnityEngine
         public string tag = "Untagged";
 
         public Transform transform { get; private set; }
-
-        public GameObject gameObject => this;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, true) { }
 
@@ -157,11 +153,7 @@ namespace UnityEngine
             return default;
         }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -170,12 +162,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
         }
-
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-
-        public void BroadcastMessage(string methodName, object value) => BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver);
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
 
         public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -248,19 +234,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
 
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
-
-        public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
-
-        public void BroadcastMessage(string methodName, object value) => gameObject.BroadcastMessage(methodName, value);
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => gameObject.BroadcastMessage(methodName, options);
+        public void BroadcastMessage(string methodName, SendMessageOptions options) => gameObject.BroadcastMessage(methodName, null, options);
 
         public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => gameObject.BroadcastMessage(methodName, value, options);
 
@@ -301,7 +279,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Transform : Component, IEnumerable
+    public sealed class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
 
@@ -317,8 +295,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-
         public Vector3 position
         {
             get => parent == null ? localPosition : parent.position + localPosition;
@@ -329,12 +305,6 @@ namespace UnityEngine
         {
             get => Quaternion.Euler(localEulerAngles);
             set => localEulerAngles = value.eulerAngles;
-        }
-
-        public Quaternion localRotation
-        {
-            get => rotation;
-            set => rotation = value;
         }
 
         public void SetParent(Transform p) => SetParent(p, true);
@@ -384,8 +354,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -407,11 +375,7 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) => Host.stopCoroutines(c => c == routine);
 
-        public void StopAllCoroutines() => Host.stopCoroutines(c => c.owner == this);
-
         public void Invoke(string methodName, float time) => Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, at = Time.time + time });
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }
@@ -421,7 +385,6 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal bool stopped;
-        internal bool done;
         internal object wait;
         internal float waitStart;
         internal int waitFrame;
