@@ -2,7 +2,6 @@
 // the test writes (or with no activity), captures what it prints, and sends the example's taps.
 using System;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -45,6 +44,11 @@ public static class Game
     public static void reset()
     {
         Host.reset();
+        if (folder != null)
+        {
+            Directory.Delete(folder, true);
+            folder = null;
+        }
         foreach (Type type in typeof(FarmControl).Assembly.GetTypes())
         {
             type.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, null);
