@@ -12,7 +12,7 @@ public static class FarmScenes
 {
     /// <summary>
     /// Registers the activity (none, as in the Unity editor, when null) and runs the loading scene
-    /// until FramGame is up.
+    /// until FramGame is up, then one second more, in which the farm takes its data.
     /// </summary>
     public static void start(AndroidJavaObject activity)
     {
@@ -24,11 +24,14 @@ public static class FarmScenes
         {
             Host.frame(1f / 30);
         }
+        Host.runFrames(1);
     }
 
     /// <summary>
-    /// One tap, "OBJECT MEMBER [VALUE]": a method of one of the object's scripts, as SendMessage finds
-    /// it, called with the value; a property such as Toggle.isOn set to the value; or SetActive.
+    /// One tap, "OBJECT MEMBER [VALUE ...]": a method of one of the object's scripts, as SendMessage
+    /// finds it or with as many parameters as there are values, called with one value a parameter
+    /// (the last takes the rest of the line); a property such as Toggle.isOn set to the value; or
+    /// SetActive.
     /// </summary>
     public static void tap(string line)
     {
@@ -49,16 +52,19 @@ public static class FarmScenes
             target.SetActive(bool.Parse(value));
             return;
         }
+        int count = value == null ? 0 : value.Split(' ', StringSplitOptions.RemoveEmptyEntries).Length;
         foreach (Component c in target.GetComponents<Component>())
         {
-            MethodInfo method = Host.method(c.GetType(), words[1]);
+            MethodInfo method = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .FirstOrDefault(m => m.Name == words[1] && count > 1 && m.GetParameters().Length == count) ?? Host.method(c.GetType(), words[1]);
             PropertyInfo property = c.GetType().GetProperty(words[1]);
             try
             {
                 if (method != null)
                 {
                     ParameterInfo[] parameters = method.GetParameters();
-                    method.Invoke(c, parameters.Length == 0 ? null : new[] { Convert.ChangeType(value, parameters[0].ParameterType, CultureInfo.InvariantCulture) });
+                    string[] values = value?.Split(' ', Math.Max(parameters.Length, 1), StringSplitOptions.RemoveEmptyEntries) ?? new string[1];
+                    method.Invoke(c, parameters.Select((p, i) => Convert.ChangeType(values[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray());
                     return;
                 }
                 if (property != null)

@@ -91,6 +91,7 @@ public class FarmControl : MonoBehaviour,GameListenerHelper.IFarmListener {
 /// <param name="type"></param>
   public void onClickUnlockLand(int id,int type) {
     Debug.Log("解锁地块/种植种子/收获果实 id" + id+"type"+type);
+    onClickLandId = id - 1;
 
     if (GameClickControl.GetGameClick().gameClick) {
       if (type == 4) {

@@ -29,7 +29,10 @@ public class Fruit_Time : MonoBehaviour
         while (land.countDownSecond > 0)
         {
             yield return new WaitForSecondsRealtime(1f);
-            land.countDownSecond--;
+            if (land.countDownSecond > 0)
+            {
+                land.countDownSecond--;
+            }
             fruitTimeTv.text = UnityUtil.getCountdown(land.countDownSecond);
         }
         //成熟

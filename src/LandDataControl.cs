@@ -113,7 +113,7 @@ public class LandDataControl : MonoBehaviour
     {
         if (LandListDataControl.GetIns().isCreatWorm(position))
         {
-            return (int)(getMyLandEntity.countDownSecond * LandListDataControl.GetIns().getTimeRate);
+            return (int)(getMyLandEntity.second * LandListDataControl.GetIns().getTimeRate);
         }
         return 0;
     }

@@ -48,6 +48,7 @@ public class OrderControl : MonoBehaviour, IOrderListener {
     /// 提交订单
     /// </summary>
     public void onClickOrderDialog() {
+        orderLevelNum = LandListDataControl.GetIns().getOrderLevel;
         try {
             if (type == 1) {
                 GameObject.Find("GameManager").GetComponent<UnityToAndroid>().onEventUtil("show_complete_order_level_" + orderLevelNum,"完成"+ orderLevelNum + "级订单");
@@ -73,6 +74,7 @@ public class OrderControl : MonoBehaviour, IOrderListener {
     /// 领取订单奖励
     /// </summary>
     public void getReceiveOrder() {
+        orderLevelNum = LandListDataControl.GetIns().getOrderLevel;
         try {
             mainActivity.Call("getOrderReceive", new ICallBackListener(this));
             GameObject.Find("GameManager").GetComponent<UnityToAndroid>().onEventUtil("click_receive_reward_order_level_" + orderLevelNum, "领取" + orderLevelNum + "级订单");

@@ -11,15 +11,18 @@ public class DisplayTests
         Camera camera = Game.get<Camera>("Main Camera");
         CanvasScaler canvas = Game.get<CanvasScaler>("Canvas");
         Assert.Equal(10 / (1080f / 1920) / 2, camera.orthographicSize, 3);
+        Game.log();
         Screen.SetResolution(1080, 2340, true);
         Game.run(0.1f);
         Assert.Equal(10 / (1080f / 2340) / 2, camera.orthographicSize, 3);
+        Assert.Contains("Main Camera: orthographicSize = 10.83", Game.log());
         Assert.Equal(0, canvas.matchWidthOrHeight);
         Assert.Equal(new Vector2(1080, 1920), canvas.referenceResolution);
         Screen.SetResolution(1536, 2048, true);
         Game.run(0.1f);
         Assert.Equal(10 / (1080f / 1920) / 2, camera.orthographicSize, 3);
         Assert.Equal(1, canvas.matchWidthOrHeight);
+        Assert.Contains("Canvas: matchWidthOrHeight = 1", Game.log());
     }
 
     [Fact]

@@ -18,7 +18,7 @@ public static class Game
 
     /// <summary>
     /// The stand-in's data set, changed by edit (files by name without .json; removing one makes
-    /// that call fail), then written to a new folder. Runs one second after FramGame is up.
+    /// that call fail), then written to a new folder.
     /// </summary>
     public static void start(Action<JsonObject> edit = null, bool activity = true)
     {
@@ -35,7 +35,6 @@ public static class Game
             write(file.Key, file.Value.ToJsonString());
         }
         FarmScenes.start(activity ? new MainActivity(folder) : null);
-        run(1);
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ public class LandTests
     public void J4_each_land_shows_its_state_and_follows_a_sync()
     {
         Game.start();
+        Assert.Contains("Form_land/玉米/LockLandUnPlant: alpha = 0", Game.log());
         Assert.Equal(1f, Game.alpha("白菜/LockLandUnPlant"));
         Assert.Equal("LAND_GOLD", Game.sprite("白菜/landTypeObj"));
         Assert.Equal("BAI_CAI", Game.sprite("白菜/floatCodeSpriteCompent"));
@@ -102,45 +103,66 @@ public class LandTests
         Game.run(0.2f);
         Assert.Equal(1, Game.landData(4).status);
 
-        Game.obj("Form_land").GetComponent<LandListEvent>().updateLandList(-2, 2, 0);
+        Game.tap("Form_land updateLandList -2 2 0");
         Assert.Contains("activity: getUseAcceleratorsSync(3)", Game.log());
     }
 
     [Fact]
-    public void J8_buying_a_seed_pays_coins_and_syncs()
+    public void J8_buying_a_seed_for_the_tapped_land_pays_coins_and_syncs_its_worm_time()
     {
-        Game.start();
-        Game.log();
+        Game.start(d =>
+        {
+            d["getListLandNew"]["rate"] = 100;
+            d["getUnlockLand"]["status"] = 3;
+            Game.land(d, 1)["status"] = 1;
+        });
+        Assert.Contains("Form_land/茄子/WaitLockLand/unLockPriceTv: color = RGBA(1, 0, 0, 1)", Game.log());
+        Game.tap("Form_land/番茄 onClickLanType");
+        Assert.Contains("activity: seedNotEnoughDialog(2, 10, 2)", Game.log());
         Game.tap("Form_land onBuySeed");
-        Assert.Equal(4, Game.landData(0).seedNum);
-        Assert.Equal(115, CoinNumControl.GetIns().getMyCoin);
-        Assert.Contains("activity: getBuySeed(1, 0)", Game.log());
+        Assert.Equal(1, Game.landData(1).seedNum);
+        Assert.Equal(110, CoinNumControl.GetIns().getMyCoin);
+        Assert.Contains("activity: getBuySeed(2, 60)", Game.log());
         Assert.Equal(Color.white, Game.get<Text>("玉米/WaitLockLand/unLockPriceTv").color);
         Assert.Equal(Color.red, Game.get<Text>("茄子/WaitLockLand/unLockPriceTv").color);
     }
 
     [Fact]
-    public void J9_a_seed_by_video_adds_a_seed_after_the_video()
+    public void J9_a_seed_by_video_adds_a_seed_to_the_tapped_land_after_the_video()
     {
-        Game.start();
+        Game.start(d =>
+        {
+            d["getListLandNew"]["rate"] = 0;
+            d["getUnlockLand"]["status"] = 3;
+            Game.land(d, 1)["status"] = 1;
+        });
+        Game.tap("Form_land/番茄 onClickLanType");
         Game.log();
         Game.tap("Form_land onVideoSeedReceive");
-        Assert.Contains("activity: getVideoSeedReceiveNew(1, 0)", Game.log());
+        Assert.Contains("activity: getVideoSeedReceiveNew(2, 0)", Game.log());
         Game.run(0.1f);
-        Assert.Equal(4, Game.landData(0).seedNum);
+        Assert.Equal(1, Game.landData(1).seedNum);
         Assert.Equal(2, CoinNumControl.GetIns().getSubSeedVideoNum);
-        Assert.Contains("activity: getUnlockLandNew(1, 2, 0)", Game.log());
+        Assert.Contains("activity: getUnlockLandNew(2, 2, 0)", Game.log());
     }
 
     [Fact]
-    public void J10_an_accelerator_by_video_shortens_the_countdown()
+    public void J10_an_accelerator_by_video_shortens_the_tapped_land_s_countdown_down_to_zero()
     {
-        Game.start();
-        Game.tap("Form_land setOnclickLandId 2");
+        Game.start(d => d["getUseAccelerators"]["status"] = 0);
+        Game.tap("Form_land/南瓜 onClickLanType");
+        Assert.True(Game.shown("dialog/jiasu"));
         Game.tap("Form_land onVideoAcceleratorReceive");
         Assert.Contains("activity: getVideoAcceleratorsReceive(3)", Game.log());
         Assert.Equal("00:01:19", Game.text("南瓜/LockLandPlant/fruitTimeTv"));
         Assert.Equal(6, CoinNumControl.GetIns().getMyWaterBottle);
+
+        Game.landData(2).countDownSecond = 4;
+        Game.tap("Form_land onVideoAcceleratorReceive");
+        Assert.Equal("00:00:00", Game.text("南瓜/LockLandPlant/fruitTimeTv"));
+        Game.run(1.1f);
+        Assert.Equal(3, Game.landData(2).status);
+        Assert.DoesNotContain("-1", Game.log());
 
         CoinNumControl.GetIns().getSubAcceleratorsVideoNum = 0;
         Game.tap("Form_land onVideoAcceleratorReceive");
@@ -161,9 +183,11 @@ public class LandTests
         LandListDataControl lands = LandListDataControl.GetIns();
         Assert.True(lands.isCreatWorm(2));
         Assert.True(lands.getKillWormIsShowAd(2));
+        Game.tap("Form_land onBuySeed");
+        Assert.Contains("activity: getBuySeed(1, 30)", Game.log());
         Game.tap("Form_land/白菜/LockLandUnPlant onClickPlantFruit");
         Assert.Contains("activity: getUnlockLandNew(1, 2, 30)", Game.log());
-        Game.obj("Form_land").GetComponent<LandListEvent>().updateLandList(5, 2, 0);
+        Game.tap("Form_land updateLandList 5 2 0");
         Assert.Contains("activity: lookAdVideoCleanWorm(3, True)", Game.log());
     }
 }

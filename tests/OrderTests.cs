@@ -31,7 +31,11 @@ public class OrderTests
 
         Game.log();
         Game.tap("OrderView getReceiveOrder");
-        Assert.Contains("activity: getOrderReceive()", Game.log());
+        string log = Game.log();
+        Assert.Contains("activity: getOrderReceive()", log);
+        Assert.Contains("click_receive_reward_order_level_1", log);
+        Game.tap("OrderView onClickOrderDialog");
+        Assert.Contains("show_complete_order_level_1", Game.log());
         Assert.True(Game.shown("dialog/orderReceiveDialog"));
         Assert.Equal("1<size=50>元</size>", Game.text("dialog/orderRedPackMoneyTv"));
     }

@@ -163,6 +163,8 @@ namespace UnityEngine
         public static Color white => new Color(1, 1, 1);
 
         public static Color red => new Color(1, 0, 0);
+
+        public override string ToString() => string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})", r, g, b, a);
     }
 
     public struct Rect

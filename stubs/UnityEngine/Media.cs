@@ -63,8 +63,13 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         private Sprite current;
+        private Color tint = Color.white;
 
-        public Color color = Color.white;
+        public Color color
+        {
+            get => tint;
+            set => Host.change(this, "color", ref tint, value);
+        }
 
         public Sprite sprite
         {
@@ -75,14 +80,27 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5;
+        private float size = 5;
+
+        public float orthographicSize
+        {
+            get => size;
+            set => Host.change(this, "orthographicSize", ref size, value);
+        }
     }
 
     public class CanvasGroup : Component
     {
-        public float alpha = 1;
+        private float shown = 1;
+
         public bool interactable = true;
         public bool blocksRaycasts = true;
+
+        public float alpha
+        {
+            get => shown;
+            set => Host.change(this, "alpha", ref shown, value);
+        }
     }
 
     public class AudioClip : Object

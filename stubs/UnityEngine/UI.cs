@@ -1,10 +1,16 @@
 // Stand-in for Unity's UI (UnityEngine.UI): the components that the game's scripts set. Nothing is
-// drawn; texts, pictures and fills print a line when they change.
+// drawn; texts, pictures, fills, colours and the canvas match print a line when they change.
 namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        public Color color = Color.white;
+        private Color tint = Color.white;
+
+        public Color color
+        {
+            get => tint;
+            set => Host.change(this, "color", ref tint, value);
+        }
     }
 
     public class Text : Graphic
@@ -72,7 +78,13 @@ namespace UnityEngine.UI
         public ScaleMode uiScaleMode;
         public Vector2 referenceResolution;
         public ScreenMatchMode screenMatchMode;
-        public float matchWidthOrHeight;
+        private float match;
+
+        public float matchWidthOrHeight
+        {
+            get => match;
+            set => Host.change(this, "matchWidthOrHeight", ref match, value);
+        }
     }
 }
 
