@@ -16,6 +16,10 @@ public class LoadImageHelper : MonoBehaviour
     {
         WWW www = new WWW(url);
         yield return www;
-        image.texture = www.texture;
+        if (string.IsNullOrEmpty(www.error))
+        {
+            image.texture = www.texture;
+        }
+        www.Dispose();
     }
 }

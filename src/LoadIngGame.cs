@@ -13,9 +13,9 @@ public class LoadIngGame : MonoBehaviour
     //Start is called before the first frame update
     void Start()
     {
-        AndroidJavaObject jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
         try
         {
+            AndroidJavaObject jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
             Debug.Log("调用loading");
             jo.Call("getListLandNew", 1);
 

@@ -257,7 +257,7 @@ public class NewFruitControl : MonoBehaviour
             return;
 
         }
-        timeSpriteCompent.color = new Color(1f, 1f, 1f, 180f);
+        timeSpriteCompent.color = new Color(1f, 1f, 1f, 180f / 255f);
         fruit_timeTv.text = UnityUtil.getCountdown(second);
         fruitTimeControl = StartCoroutine(fruitCountDown(second));
     }

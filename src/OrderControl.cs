@@ -103,7 +103,7 @@ public class OrderControl : MonoBehaviour, IOrderListener {
     }
     IEnumerator UpdateOrderList(HomeOrderEntity[] order) {
         yield return null;
-        Debug.Log("size" + order.Length + "");
+        Debug.Log("size" + (order != null ? order.Length : 0) + "");
         if (order != null) {
             if (order.Length < 4) {
                 for (int i = 0; i < order.Length; i++) {

@@ -40,9 +40,13 @@ public class PlayGIF : MonoBehaviour
 	IEnumerator setGalviLioImg(string url) {
         WWW www = new WWW(url);
         // Waits for the download to finish, so the texture is assigned only after the data
-        // arrives.
+        // arrives, and only when it came without an error.
         yield return www;
-        _Image.GetComponent<RawImage>().texture = www.texture;
+        if (string.IsNullOrEmpty(www.error))
+        {
+            _Image.GetComponent<RawImage>().texture = www.texture;
+        }
+        www.Dispose();
     }
     void Update()//精灵帧动画播放
     {

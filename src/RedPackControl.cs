@@ -30,6 +30,9 @@ public class RedPackControl : MonoBehaviour, IRedPackListener {
         if (isUpdate) {
             isUpdate = false;
             if (redPackNum > 0) {
+                if (fruitTimeControl != null) {
+                    StopCoroutine(fruitTimeControl);
+                }
                 redPackTimeTv.text = "";
                 redpackNumImg.SetActive(true);
                 redPackNumTv.text = redPackNum + "";

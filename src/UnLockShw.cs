@@ -118,9 +118,9 @@ public class UnLockShw : MonoBehaviour
         {
             this.spriteCompent.sprite = this.ColorDic[seedType];
 
-            // goodsName follows the same id order, so id 1 reads index 0. For ids below 1 the
-            // fallback sprite shows but the text is left unchanged.
-            if(id>=1)
+            // goodsName follows the same id order, so id 1 reads index 0. For ids outside 1 to 9
+            // the fallback sprite shows but the text is left unchanged.
+            if(id>=1 && id<=goodsName.Length)
                 this.unLockDesc.text = "恭喜解锁"+goodsName[id-1];
         }
     }

@@ -198,8 +198,7 @@ public class WareItem : MonoBehaviour
 
     public void setGoodsNum(string nums)
     {
-        // Writes the same label as setWareNum, so whichever runs last sets the text.
-        wareNumTv.text = nums;
+        getGoodsNum.text = nums;
     }
 
     public void setGoodsData(int coinNum)

@@ -70,6 +70,11 @@ public class LandRuleTests
         farm.onUnLockLandSuccess(new StatusEntity { status = 1, type = 2, id = 2 });
         Assert.Contains("activity: getHomeInfo()", Game.log());
         dialog.closeJieSuoDiKuai();
+        farm.onUnLockLandSuccess(new StatusEntity { status = 1, type = 1, id = 10 });
+        Game.run(0.1f);
+        Assert.False(Game.get<UnLockShw>("dialog/jiesuodikuai").isSuccess);
+        Assert.Equal("恭喜解锁番茄", Game.text("dialog/jiesuodikuai/unLockDesc"));
+        dialog.closeJieSuoDiKuai();
 
         farm.onUseAcceleratorSuccess(new StatusEntity { status = 0, awardNum = 3, num = 2 });
         Assert.True(Game.shown("dialog/jiasu"));

@@ -143,7 +143,7 @@ namespace UnityEngine
     /// Reads file paths (relative ones beside the program) and file:// addresses from disk, and
     /// http(s) addresses with HttpClient.
     /// </summary>
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         private volatile bool done;
@@ -190,6 +190,8 @@ namespace UnityEngine
                 return bytes != null && t.LoadImage(bytes) ? t : null;
             }
         }
+
+        public void Dispose() => bytes = null;
     }
 
     public class AsyncOperation : YieldInstruction
