@@ -48,7 +48,7 @@ public class AdaptationCamera2D : AdaptationBase
         else
         {
             // Wide mode uses the live height/width from Screen rather than actualRatio.
-            float ratio = (float)Screen.height / (float)Screen.width;
+            float ratio = (float)Screen.height / Screen.width;
             if (ratio < AdaptationManager.Instance.defaultRatio)
             {
                 camera.orthographicSize = width / 2;

@@ -18,7 +18,7 @@ public class AdaptationCanvas : AdaptationBase
         // Starts by matching width. Awake makes no OnScreenResize call, so this holds until the
         // first resize event.
         canvasScaler.uiScaleMode = CanvasScaler.ScaleMode.ScaleWithScreenSize;
-        canvasScaler.referenceResolution = new UnityEngine.Vector2(AdaptationManager.Instance.defaultWidth, AdaptationManager.Instance.defaultHeight);
+        canvasScaler.referenceResolution = new Vector2(AdaptationManager.Instance.defaultWidth, AdaptationManager.Instance.defaultHeight);
         canvasScaler.screenMatchMode = CanvasScaler.ScreenMatchMode.MatchWidthOrHeight;
         canvasScaler.matchWidthOrHeight = 0;
     }

@@ -125,12 +125,12 @@ public class Order_item : MonoBehaviour {
             orderProRed.gameObject.SetActive(true);
             orderProGray.fillAmount = 1;
             orderProGreed.fillAmount = 0;
-            orderProRed.fillAmount = (float)ownNum/ (float)targetNum;
+            orderProRed.fillAmount = (float)ownNum / targetNum;
         }
     }
     public void setOrderDialogListNum(int ownNum, int targetNum, string name) {
         orderNameDialogTv.text = name;
         orderNumDialogTv.text = ownNum + "/" + targetNum;
-        orderProDialogGreed.fillAmount = (float)ownNum / (float)targetNum;
+        orderProDialogGreed.fillAmount = (float)ownNum / targetNum;
     }
 }

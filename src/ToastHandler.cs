@@ -15,20 +15,20 @@ public class ToastHandler : MonoBehaviour
 
     public void InitToast(string str, Action callback)
     {
-        this.text.text = str;
-        this.FadeOut(callback);
+        text.text = str;
+        FadeOut(callback);
     }
 
     public void FadeOut(Action callback)
     {
         // callback is invoked directly inside OnComplete, so it must not be null.
-        Tweener tweener = this.image.DOFade(0f, 1f).OnComplete(delegate
+        Tweener tweener = image.DOFade(0f, 1f).OnComplete(delegate
         {
             callback();
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         });
         // Both fades wait 1 s and then last 1 s, so the toast lives about 2 s in total.
-        this.text.DOFade(0f, 1f).SetDelay(1f);
+        text.DOFade(0f, 1f).SetDelay(1f);
         tweener.SetDelay(1f);
 
     }

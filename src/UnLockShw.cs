@@ -11,7 +11,7 @@ public class UnLockShw : MonoBehaviour
     [Serializable]
     public struct SeedSprite
     {
-        public UnLockShw.SeedType seedType;
+        public SeedType seedType;
         public Sprite seedsprite;
     }
 
@@ -28,11 +28,11 @@ public class UnLockShw : MonoBehaviour
         CAO_MEI
     }
 
-    public UnLockShw.SeedSprite[] Sprites;
+    public SeedSprite[] Sprites;
 
-    public Dictionary<UnLockShw.SeedType, Sprite> ColorDic;
+    public Dictionary<SeedType, Sprite> ColorDic;
 
-    public UnLockShw.SeedType Spriteflower;
+    public SeedType Spriteflower;
 
     public SpriteRenderer spriteCompent;
 
@@ -45,13 +45,13 @@ public class UnLockShw : MonoBehaviour
 
     private void Awake()
     {
-        this.ColorDic = new Dictionary<UnLockShw.SeedType, Sprite>();
+        ColorDic = new Dictionary<SeedType, Sprite>();
         // The first sprite listed for each seed type wins, and later duplicates are ignored.
-        for (int i = 0; i < this.Sprites.Length; i++)
+        for (int i = 0; i < Sprites.Length; i++)
         {
-            if (!this.ColorDic.ContainsKey(this.Sprites[i].seedType))
+            if (!ColorDic.ContainsKey(Sprites[i].seedType))
             {
-                this.ColorDic.Add(this.Sprites[i].seedType, this.Sprites[i].seedsprite);
+                ColorDic.Add(Sprites[i].seedType, Sprites[i].seedsprite);
             }
         }
     }
@@ -76,52 +76,52 @@ public class UnLockShw : MonoBehaviour
 
     public void setSeedType(int id)
     {
-        UnLockShw.SeedType seedType;
+        SeedType seedType;
         // Ids 1 to 9 map in order to the enum values. Any other id falls back to BAI_CAI.
         switch (id)
         {
             case 1:
-                seedType = UnLockShw.SeedType.BAI_CAI;
+                seedType = SeedType.BAI_CAI;
                 break;
             case 2:
-                seedType = UnLockShw.SeedType.FAN_QIE;
+                seedType = SeedType.FAN_QIE;
                 break;
             case 3:
-                seedType = UnLockShw.SeedType.NAN_GUA;
+                seedType = SeedType.NAN_GUA;
                 break;
             case 4:
-                seedType = UnLockShw.SeedType.LUO_BO;
+                seedType = SeedType.LUO_BO;
                 break;
             case 5:
-                seedType = UnLockShw.SeedType.YU_MI;
+                seedType = SeedType.YU_MI;
                 break;
             case 6:
-                seedType = UnLockShw.SeedType.QIE_ZI;
+                seedType = SeedType.QIE_ZI;
                 break;
             case 7:
-                seedType = UnLockShw.SeedType.XI_GUA;
+                seedType = SeedType.XI_GUA;
                 break;
             case 8:
-                seedType = UnLockShw.SeedType.PU_TAO;
+                seedType = SeedType.PU_TAO;
                 break;
             case 9:
-                seedType = UnLockShw.SeedType.CAO_MEI;
+                seedType = SeedType.CAO_MEI;
                 break;
             default:
-                seedType = UnLockShw.SeedType.BAI_CAI;
+                seedType = SeedType.BAI_CAI;
                 break;
         }
 
-        this.Spriteflower = seedType;
+        Spriteflower = seedType;
         // When no sprite is registered for the type, neither the sprite nor the text changes.
-        if (this.ColorDic.ContainsKey(seedType))
+        if (ColorDic.ContainsKey(seedType))
         {
-            this.spriteCompent.sprite = this.ColorDic[seedType];
+            spriteCompent.sprite = ColorDic[seedType];
 
             // goodsName follows the same id order, so id 1 reads index 0. For ids outside 1 to 9
             // the fallback sprite shows but the text is left unchanged.
             if(id>=1 && id<=goodsName.Length)
-                this.unLockDesc.text = "恭喜解锁"+goodsName[id-1];
+                unLockDesc.text = "恭喜解锁"+goodsName[id-1];
         }
     }
 }

@@ -295,7 +295,7 @@ public class UnityToAndroid : MonoBehaviour, IAddCardListener
     /// Plays the start clip and waits for its length in scaled time, unlike the real-time cloud
     /// countdown. It then calls stopflyBox, which schedules the next flight.
     /// </summary>
-    public System.Collections.IEnumerator flyBox()
+    public IEnumerator flyBox()
     {
         Animator anim = GameObject.Find("fly_box").GetComponent<Animator>();
         if (anim != null)
