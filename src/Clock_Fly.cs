@@ -8,7 +8,7 @@ public class Clock_Fly : MonoBehaviour
 
     public Text timeTv;
 
-    private IEnumerator MoveAnimtion;
+    private IEnumerator MoveAnimation;
 
     public void startMove(int time)
     {
@@ -23,13 +23,13 @@ public class Clock_Fly : MonoBehaviour
         {
             anim.enabled = false;
         }
-        if (MoveAnimtion != null)
+        if (MoveAnimation != null)
         {
-            StopCoroutine(MoveAnimtion);
+            StopCoroutine(MoveAnimation);
         }
 
-        MoveAnimtion = Move(X, Y, fillTime);
-        StartCoroutine(MoveAnimtion);
+        MoveAnimation = Move(X, Y, fillTime);
+        StartCoroutine(MoveAnimation);
 
     }
     private IEnumerator Move(float newx, float newy, float fillTime)

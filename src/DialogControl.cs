@@ -434,7 +434,7 @@ public class DialogControl : MonoBehaviour, GameListenerHelper.IDialogListener
     {
         dialog.SetActive(true);
         order_success.SetActive(true);
-        did = id;
+        orderId = id;
         cash = cashStr;
         Debug.Log("id" + id + "ownNum" + ownNum + cashStr);
         duihuantv.text = "可兑换 <color=#E85740>"+cashStr+"元</color> 微信红包";
@@ -484,7 +484,7 @@ public class DialogControl : MonoBehaviour, GameListenerHelper.IDialogListener
     public void duihuanclick(){
         // Closing first also reloads order data, then the stored id and cash go to Android.
         closeOrderSuccess();
-        GameObject.Find("GameManager").GetComponent<UnityToAndroid>().duihuanclick(did, cash);
+        GameObject.Find("GameManager").GetComponent<UnityToAndroid>().duihuanclick(orderId, cash);
             }
 
     public void closeOrderSuccess() {
@@ -572,7 +572,7 @@ public class DialogControl : MonoBehaviour, GameListenerHelper.IDialogListener
 
     public Text orderSuccessTitle;
     private int tempOrderLevel;
-    private int did;
+    private int orderId;
     private string cash;
 
     private int receiveMoney;

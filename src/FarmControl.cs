@@ -62,8 +62,8 @@ public class FarmControl : MonoBehaviour,GameListenerHelper.IFarmListener {
   }
 
   public void getLandList() {
-    GameObject GameManager = GameObject.Find("TitleView");
-    GameManager.GetComponent<TitleControl>().getHomeInfo();
+    GameObject titleView = GameObject.Find("TitleView");
+    titleView.GetComponent<TitleControl>().getHomeInfo();
   }
 
   /// <summary>
@@ -208,8 +208,8 @@ public class FarmControl : MonoBehaviour,GameListenerHelper.IFarmListener {
   // 播放完视频播发成功回调
   public void onVideoSeedReceiveSuccess(string onClickId) {
     CoinNumControl.GetIns().lookSeedsVideoNUm();
-    int lindId = int.Parse(onClickId);
-    LandDataControl landData = landObjList[lindId].GetComponent<LandDataControl>();
+    int landId = int.Parse(onClickId);
+    LandDataControl landData = landObjList[landId].GetComponent<LandDataControl>();
     if (landData.buySeed(onClickLandId)) {
       Debug.Log("看视频获取种子成功 刷新");
       landData.updateMyLand();
@@ -441,7 +441,7 @@ public class FarmControl : MonoBehaviour,GameListenerHelper.IFarmListener {
       Debug.Log("进入后台");
     } else {
     getLandList();
-      updateSycnLandList();
+      updateSyncLandList();
       Debug.Log("进入前台");
     }
   }
@@ -449,7 +449,7 @@ public class FarmControl : MonoBehaviour,GameListenerHelper.IFarmListener {
   /// <summary>
   /// 更新菜地
   /// </summary>
-  private void updateSycnLandList() {
+  private void updateSyncLandList() {
     try {
       mainActivity.Call (
           "getListLandNew",
@@ -463,11 +463,11 @@ public class FarmControl : MonoBehaviour,GameListenerHelper.IFarmListener {
   public void sycnLandListSuccess(string json) {
     
     if (LandListDataControl.GetIns().saveLandListJson(json)) {
-      StartCoroutine(sycnLandList());
+      StartCoroutine(syncLandList());
     }
   }
 
-  IEnumerator sycnLandList() {
+  IEnumerator syncLandList() {
     yield return null;
      transform.BroadcastMessage("updateMyLandData", true, SendMessageOptions.DontRequireReceiver);
   }

@@ -14,7 +14,7 @@ public class LandListDataControl
     private bool isShowGuide;
     private int wormRate;
     private int videoAdRate;
-    private int safetyFtuitNum;
+    private int safetyFruitNum;
     private float mTimeRate;
     private int mStopWormNum;
     private int mCurrentWormNum;
@@ -53,7 +53,7 @@ public class LandListDataControl
         {
             this.wormRate = manageBean.rate;
             this.videoAdRate = manageBean.videoRate;
-            this.safetyFtuitNum = manageBean.configNum;
+            this.safetyFruitNum = manageBean.configNum;
             this.mTimeRate = manageBean.timeRate;
             this.mStopWormNum = manageBean.stopConfigNum;
             this.mCurrentWormNum = manageBean.currentWormNum;
@@ -106,13 +106,13 @@ public class LandListDataControl
 
     }
 
-    public LandEntity getLandData(int postion)
+    public LandEntity getLandData(int position)
     {
-        if (landDataList[postion] == null)
+        if (landDataList[position] == null)
         {
             saveLandListJson(landListJson);
         }
-        return landDataList[postion];
+        return landDataList[position];
     }
 
     public int getCloudTime()
@@ -148,13 +148,13 @@ public class LandListDataControl
 
     public bool isCreatWorm(int position)
     {
-        bool isCreatWorn = false;
+        bool isWorm = false;
 
-        if (CoinNumControl.GetIns().getMyAllFruit >= safetyFtuitNum)
+        if (CoinNumControl.GetIns().getMyAllFruit >= safetyFruitNum)
         {
-            isCreatWorn = IsCreatRedPack(wormRate);
+            isWorm = isHitProbability(wormRate);
         }
-        if (isCreatWorn == true)
+        if (isWorm == true)
         {
             mCurrentWormNum++;
             if (mCurrentWormNum > mStopWormNum)
@@ -162,12 +162,12 @@ public class LandListDataControl
                 saveKillWormIsShowAd(position);
             }
         }
-        return isCreatWorn;
+        return isWorm;
 
     }
     
     
-    private bool IsCreatRedPack(int probabilityNum)
+    private bool isHitProbability(int probabilityNum)
     {
         int trueNum = probabilityNum / 5;
         bool[] temp_Arr = new bool[20];
@@ -179,7 +179,7 @@ public class LandListDataControl
 
     public void saveKillWormIsShowAd(int position)
     {
-        bool isShowAd = IsCreatRedPack(videoAdRate);
+        bool isShowAd = isHitProbability(videoAdRate);
         if (isShowAd)
         {
             PlayerPrefs.SetInt("IS_AD_KILL_WORM" + position, 0);

@@ -101,10 +101,10 @@ public class LandListEvent : MonoBehaviour
 	//视频解锁地块成功
 	public void lookAdVideoUnLockLandSuccess()
 	{
-		StartCoroutine(sycnUI());
+		StartCoroutine(syncUI());
 	}
 
-	IEnumerator sycnUI()
+	IEnumerator syncUI()
 	{
 		yield return null;
 		transform.root.BroadcastMessage("setUnLockLand", SendMessageOptions.DontRequireReceiver);

@@ -58,24 +58,24 @@ public class LandShowControl : MonoBehaviour
         {
             case 0:
                 showLand(UnLockLand);
-                dissmissLand(WaitLockLand);
-                dissmissLand(LockLandPlant);
-                dissmissLand(LockLandUnPlant);
-                dissmissLand(LockLandPlantReward);
+                dismissLand(WaitLockLand);
+                dismissLand(LockLandPlant);
+                dismissLand(LockLandUnPlant);
+                dismissLand(LockLandPlantReward);
                 break;
             case 1:
                 showLand(LockLandUnPlant);
-                dissmissLand(WaitLockLand);
-                dissmissLand(LockLandPlant);
-                dissmissLand(UnLockLand);
-                dissmissLand(LockLandPlantReward);
+                dismissLand(WaitLockLand);
+                dismissLand(LockLandPlant);
+                dismissLand(UnLockLand);
+                dismissLand(LockLandPlantReward);
                 break;
             case 2:
                 showLand(LockLandPlant);
-                dissmissLand(LockLandPlantReward);
-                dissmissLand(WaitLockLand);
-                dissmissLand(UnLockLand);
-                dissmissLand(LockLandUnPlant);
+                dismissLand(LockLandPlantReward);
+                dismissLand(WaitLockLand);
+                dismissLand(UnLockLand);
+                dismissLand(LockLandUnPlant);
                 if (time != null)
                 {
                     time.initTime(en);
@@ -84,25 +84,25 @@ public class LandShowControl : MonoBehaviour
                 break;
             case 3:
                 showLand(LockLandPlantReward);
-                dissmissLand(LockLandPlant);
-                dissmissLand(WaitLockLand);
-                dissmissLand(UnLockLand);
-                dissmissLand(LockLandUnPlant);
+                dismissLand(LockLandPlant);
+                dismissLand(WaitLockLand);
+                dismissLand(UnLockLand);
+                dismissLand(LockLandUnPlant);
                 break;
             case 4:
                 showLand(WaitLockLand);
-                dissmissLand(UnLockLand);
-                dissmissLand(LockLandPlant);
-                dissmissLand(LockLandUnPlant);
-                dissmissLand(LockLandPlantReward);
+                dismissLand(UnLockLand);
+                dismissLand(LockLandPlant);
+                dismissLand(LockLandUnPlant);
+                dismissLand(LockLandPlantReward);
                 break;
             default:
                 Debug.Log("没有地块数据");
                 showLand(UnLockLand);
-                dissmissLand(WaitLockLand);
-                dissmissLand(LockLandPlant);
-                dissmissLand(LockLandUnPlant);
-                dissmissLand(LockLandPlantReward);
+                dismissLand(WaitLockLand);
+                dismissLand(LockLandPlant);
+                dismissLand(LockLandUnPlant);
+                dismissLand(LockLandPlantReward);
                 break;
         }
     }
@@ -116,7 +116,7 @@ public class LandShowControl : MonoBehaviour
         m_CanvasGroup.blocksRaycasts = true;
     }
 
-    void dissmissLand(GameObject obj)
+    void dismissLand(GameObject obj)
     {
         m_CanvasGroup = obj.GetComponent<CanvasGroup>();
         // 设为以下值时，隐藏

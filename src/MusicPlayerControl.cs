@@ -17,7 +17,7 @@ public class MusicPlayerControl : MonoBehaviour
     {
         if (SaveData.GetIns().isOpenMusic() == 0)
         {
-            StartCoroutine(playAtdio(1));
+            StartCoroutine(playAudio(1));
         }
     }
 
@@ -25,7 +25,7 @@ public class MusicPlayerControl : MonoBehaviour
     {
         if (SaveData.GetIns().isOpenMusic() == 0)
         {
-            StartCoroutine(playAtdio(2));
+            StartCoroutine(playAudio(2));
         }
     }
 
@@ -33,11 +33,11 @@ public class MusicPlayerControl : MonoBehaviour
     {
         if (SaveData.GetIns().isOpenMusic() == 0)
         {
-            StartCoroutine(playAtdio(3));
+            StartCoroutine(playAudio(3));
         }
     }
 
-      private IEnumerator playAtdio(int type)
+      private IEnumerator playAudio(int type)
     {
         // Playback starts one frame later. Type 1 is the button click, 2 is the reward and 3 is
         // the water sound, and any other value plays nothing.

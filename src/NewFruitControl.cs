@@ -89,12 +89,12 @@ public class NewFruitControl : MonoBehaviour
         if (land.name == transform.tag)//是否是原本的地
         {
             tempLandData = land;
-            StartCoroutine(updateLandDateOnUi(land));
+            StartCoroutine(updateLandDataOnUi(land));
     
         }
     }
 
-    private IEnumerator updateLandDateOnUi(LandEntity land) {
+    private IEnumerator updateLandDataOnUi(LandEntity land) {
         yield return null;
         if (PlayerPrefs.GetInt("isFirstPlant", 0) != 0)
         {
@@ -111,8 +111,8 @@ public class NewFruitControl : MonoBehaviour
         //更新地 的状态
         void updateLandData(LandEntity land) {
 
-        jiasujiTimeSecend = land.acceleratorsSecond;
-        cloudTimeSecend = land.cloudSecond;
+        jiasujiTimeSecond = land.acceleratorsSecond;
+        cloudTimeSecond = land.cloudSecond;
 
         fruit_id = land.id;
 
@@ -347,7 +347,7 @@ public class NewFruitControl : MonoBehaviour
     }
 
     public GameObject flyClock;
-    private int jiasujiTimeSecend;
+    private int jiasujiTimeSecond;
     public GameObject acceleratedWaterParentObj;
     public GameObject getGoodsParentObj;
     public GameObject acceleratedWaterObj;
@@ -357,7 +357,7 @@ public class NewFruitControl : MonoBehaviour
 
     private bool isPlayGetGoodsAnim;
     private bool isPlayJiasujiAnim;
-    private int cloudTimeSecend;
+    private int cloudTimeSecond;
     IEnumerator showAcceleratedWaterAnimation()
     {
 
@@ -424,24 +424,24 @@ public class NewFruitControl : MonoBehaviour
     {
         if (type == 1)
         {
-            if (jiasujiTimeSecend > 0)
+            if (jiasujiTimeSecond > 0)
             {
                 Vector3 pos = new Vector3(0, 0, -20);
                 GameObject obj = GameObject.Instantiate(flyClock, pos, Quaternion.identity);
                 obj.transform.SetParent(transform);
                 obj.transform.localPosition = pos;
-                obj.GetComponent<Clock_Fly>().startMove(jiasujiTimeSecend);
+                obj.GetComponent<Clock_Fly>().startMove(jiasujiTimeSecond);
             }
         }
         else
         {
-            if (tempLandStatus == 2 && cloudTimeSecend > 0)
+            if (tempLandStatus == 2 && cloudTimeSecond > 0)
             {
                 Vector3 pos = new Vector3(0, 0, -20);
                 GameObject obj = GameObject.Instantiate(flyClock, pos, Quaternion.identity);
                 obj.transform.SetParent(transform);
                 obj.transform.localPosition = pos;
-                obj.GetComponent<Clock_Fly>().startMove(cloudTimeSecend);
+                obj.GetComponent<Clock_Fly>().startMove(cloudTimeSecond);
             }
         }
     }

@@ -75,7 +75,7 @@ public class PlayGIF : MonoBehaviour
     }
 
     //获取GIF图片的每一帧并转换成自定义的Texture2D格式
-    private List<Texture2D> MyGif(System.Drawing.Image image)
+    private List<Texture2D> getGifFrames(System.Drawing.Image image)
     {
         // A null image gives an empty list.
         List<Texture2D> list = new List<Texture2D>();

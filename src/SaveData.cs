@@ -5,7 +5,7 @@ public class SaveData {
     /// <summary>
     /// 声音设置key
     /// </summary>
-    private string savaMusicKey = "MUSIC_KEY_TEST_1";
+    private string saveMusicKey = "MUSIC_KEY_TEST_1";
 
     public static SaveData GetIns() {
         if (instance == null) { instance = new SaveData(); }
@@ -16,9 +16,9 @@ public class SaveData {
     /// </summary>
     /// <returns></returns>
     public int isOpenMusic() {
-        return PlayerPrefs.GetInt(savaMusicKey, 0);
+        return PlayerPrefs.GetInt(saveMusicKey, 0);
     }
     public void setMusicTag(int tag) {
-        PlayerPrefs.SetInt(savaMusicKey, tag);
+        PlayerPrefs.SetInt(saveMusicKey, tag);
     }
 }

@@ -31,7 +31,7 @@ public class TitleControl : MonoBehaviour, IHomeListener
     private String coinValue;
     private String subClockValue;
     private Boolean isLoadSuccess;
-    private int coinTime;
+    private int cloudTime;
     private HomeInfoEntity tempHomeInfo;
     private Coroutine timeControl;
 
@@ -197,18 +197,18 @@ public class TitleControl : MonoBehaviour, IHomeListener
         Debug.Log("cloudNum" + home.cloudNum);
         GameObject.Find("dialog").GetComponent<DialogControl>().CloudSpeedNum = home.cloudNum;
         // Stop the previous countdown first, so a repeated refresh never leaves two timers
-        // decrementing coinTime.
+        // decrementing cloudTime.
         if (timeControl != null)
         {
             StopCoroutine(timeControl);
         }
         // Seconds left. This is set even when it is 0, so CloudSpeedTime then reads 0.
-        coinTime = home.cloudSecond;
+        cloudTime = home.cloudSecond;
         if (home.cloudSecond > 0)
         {
-            cloudSpeedTimeTv.text = UnityUtil.getCountdown(coinTime);
+            cloudSpeedTimeTv.text = UnityUtil.getCountdown(cloudTime);
             timeBg.gameObject.SetActive(true);
-            timeControl = StartCoroutine(timeConteller());
+            timeControl = StartCoroutine(timeController());
         }
         else
         {
@@ -234,34 +234,34 @@ public class TitleControl : MonoBehaviour, IHomeListener
     }
 
     /// <summary>
-    /// Setting this changes the running countdown, because every tick reads coinTime.
+    /// Setting this changes the running countdown, because every tick reads cloudTime.
     /// </summary>
     public int CloudSpeedTime
     {
-        get => coinTime;
+        get => cloudTime;
 
-        set => coinTime = value;
+        set => cloudTime = value;
     }
 
     /// <summary>
     /// Ticks once per real second, ignoring Time.timeScale. Starting from 3, it shows 2, 1 and 0
     /// over three seconds, and the background hides one second later.
     /// </summary>
-    private System.Collections.IEnumerator timeConteller()
+    private System.Collections.IEnumerator timeController()
     {
-        while (coinTime >= 0)
+        while (cloudTime >= 0)
         {
             yield return new WaitForSecondsRealtime(1);
-            if (coinTime <= 0)
+            if (cloudTime <= 0)
             {
                 timeBg.gameObject.SetActive(false);
                 StopCoroutine(timeControl);
             }
             else
             {
-                coinTime--;
+                cloudTime--;
             }
-            cloudSpeedTimeTv.text = UnityUtil.getCountdown(coinTime);
+            cloudSpeedTimeTv.text = UnityUtil.getCountdown(cloudTime);
         }
     }
 
