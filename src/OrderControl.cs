@@ -105,14 +105,14 @@ public class OrderControl : MonoBehaviour, IOrderListener {
         yield return null;
         Debug.Log("size" + (order != null ? order.Length : 0) + "");
         if (order != null) {
-            if (order.Length < 4) {
+            if (order.Length < orderTag.Length) {
                 for (int i = 0; i < order.Length; i++) {
                     order[i].name = orderTag[i];
                     orderListGame[i].GetComponent<Order_item>().setOrderItemShow();
                     orderListGame[i].GetComponent<Order_item>().updateOrderItem(order[i]);
                 }
             } else {
-                for (int i = 0; i < 4; i++) {
+                for (int i = 0; i < orderTag.Length; i++) {
                     order[i].name = orderTag[i];
                     orderListGame[i].GetComponent<Order_item>().setOrderItemShow();
                     orderListGame[i].GetComponent<Order_item>().updateOrderItem(order[i]);
