@@ -264,12 +264,12 @@ public class NewFruitControl : MonoBehaviour
 
     IEnumerator fruitCountDown(int second)
     {
-        int coinTime = second;
-        while (coinTime >=0)
+        int fruitTime = second;
+        while (fruitTime >=0)
         {
             yield return new WaitForSecondsRealtime(1f);
 
-            if (coinTime <= 0)
+            if (fruitTime <= 0)
             {
                 fruit_timeTv.text = "";
                     if(guideTimeTv != null) {
@@ -285,7 +285,7 @@ public class NewFruitControl : MonoBehaviour
             }
             else
             {
-            fruit_timeTv.text = UnityUtil.getCountdown(--coinTime);
+            fruit_timeTv.text = UnityUtil.getCountdown(--fruitTime);
 
                     if(guideTimeTv != null) {
                         if(PlayerPrefs.GetInt("isFirstPlant",0) == 0) {
@@ -293,7 +293,7 @@ public class NewFruitControl : MonoBehaviour
                             {
                                 guideTimeTv.gameObject.SetActive(true);
                             }
-                          guideTimeTv.text = UnityUtil.getCountdown(coinTime); 
+                          guideTimeTv.text = UnityUtil.getCountdown(fruitTime); 
                         }else {
                             guideTimeTv.gameObject.SetActive(false);
                         }

@@ -14,8 +14,8 @@ public class RedPackControl : MonoBehaviour, IRedPackListener {
     private bool isUpdate;
     private int minTime;
     private int redPackNum;
-    private int coinTime;
-    Coroutine fruitTimeControl;
+    private int redPackTime;
+    Coroutine redPackTimeControl;
     public LandEntity[] getRedPackItem {
         get { return redPack; }
     }
@@ -30,8 +30,8 @@ public class RedPackControl : MonoBehaviour, IRedPackListener {
         if (isUpdate) {
             isUpdate = false;
             if (redPackNum > 0) {
-                if (fruitTimeControl != null) {
-                    StopCoroutine(fruitTimeControl);
+                if (redPackTimeControl != null) {
+                    StopCoroutine(redPackTimeControl);
                 }
                 redPackTimeTv.text = "";
                 redpackNumImg.SetActive(true);
@@ -114,31 +114,31 @@ public class RedPackControl : MonoBehaviour, IRedPackListener {
 
     private void setRedPackTime(int second) {
 
-        if (fruitTimeControl != null) {
-            StopCoroutine(fruitTimeControl);
+        if (redPackTimeControl != null) {
+            StopCoroutine(redPackTimeControl);
         }
         if (second <= 0) {
             redPackTimeTv.text = "";
             return;
         }
         redPackTimeTv.text = UnityUtil.getCountdown(second);
-        fruitTimeControl = StartCoroutine(fruitCountDown(second));
+        redPackTimeControl = StartCoroutine(redPackCountDown(second));
     }
 
-    private IEnumerator fruitCountDown(int second) {
-        coinTime = second;
-        while (coinTime >= 0) {
+    private IEnumerator redPackCountDown(int second) {
+        redPackTime = second;
+        while (redPackTime >= 0) {
             yield return new WaitForSecondsRealtime(1f);
-            if (coinTime <= 0) {
+            if (redPackTime <= 0) {
                 redPackTimeTv.text = "";
-                StopCoroutine(fruitTimeControl);
-                if (fruitTimeControl != null) {
-                    fruitTimeControl = null;
+                StopCoroutine(redPackTimeControl);
+                if (redPackTimeControl != null) {
+                    redPackTimeControl = null;
                 }
                 redPackListDataUpdate();
             } else {
-                coinTime = coinTime - 1;
-                redPackTimeTv.text = UnityUtil.getCountdown(coinTime);
+                redPackTime = redPackTime - 1;
+                redPackTimeTv.text = UnityUtil.getCountdown(redPackTime);
             }
         }
         

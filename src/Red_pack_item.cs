@@ -7,8 +7,8 @@ public class Red_pack_item : MonoBehaviour {
     public Text red_pack_timeTv;
     private LandEntity[] redPackItem;
     private int index;
-    private int coinTime;
-    Coroutine fruitTimeControl;
+    private int redPackTime;
+    Coroutine redPackTimeControl;
     void OnEnable() {
         redPackItem = GameObject.Find("RedPackList").GetComponent<RedPackControl>().getRedPackItem;
         if (redPackItem != null && redPackItem.Length >= 10) {
@@ -18,47 +18,47 @@ public class Red_pack_item : MonoBehaviour {
                 Debug.Log("红包Item" + e.Message);
                 index = 0;
             }
-            coinTime = 0;
+            redPackTime = 0;
             setRedPackTime(redPackItem[index].countDownSecond);
         }
     }
     void OnDisable() {
-        if (fruitTimeControl != null) {
-            StopCoroutine(fruitTimeControl);
+        if (redPackTimeControl != null) {
+            StopCoroutine(redPackTimeControl);
         }
     }
     public void onClickRedPackItem() {
-        if (coinTime <= 0 && redPackItem != null) {
+        if (redPackTime <= 0 && redPackItem != null) {
             GameObject.Find("RedPackList").GetComponent<RedPackControl>().onClickRedPackReceive(redPackItem[index].id, redPackItem[index].coinsStr);
         } else {
             Debug.Log("红包还在倒计时");
         }
     }
     public void setRedPackTime(int second) {
-        if (fruitTimeControl != null) {
-            StopCoroutine(fruitTimeControl);
+        if (redPackTimeControl != null) {
+            StopCoroutine(redPackTimeControl);
         }
         if (second <= 0) {
             red_pack_timeTv.text = "拆开";
             return;
         }
         red_pack_timeTv.text = UnityUtil.getCountdown(second);
-        fruitTimeControl = StartCoroutine(fruitCountDown(second));
+        redPackTimeControl = StartCoroutine(redPackCountDown(second));
     }
-    private IEnumerator fruitCountDown(int second) {
-        coinTime = second;
-        while (coinTime >= 0) {
+    private IEnumerator redPackCountDown(int second) {
+        redPackTime = second;
+        while (redPackTime >= 0) {
             yield return new WaitForSecondsRealtime(1f);
-            if (coinTime <= 0) {
-                coinTime = 0;
+            if (redPackTime <= 0) {
+                redPackTime = 0;
                 red_pack_timeTv.text = "拆开";
-                StopCoroutine(fruitTimeControl);
-                if (fruitTimeControl != null) {
-                    fruitTimeControl = null;
+                StopCoroutine(redPackTimeControl);
+                if (redPackTimeControl != null) {
+                    redPackTimeControl = null;
                 }
             } else {
-                coinTime = coinTime - 1;
-                red_pack_timeTv.text = UnityUtil.getCountdown(coinTime);
+                redPackTime = redPackTime - 1;
+                red_pack_timeTv.text = UnityUtil.getCountdown(redPackTime);
             }
         }
     }
